@@ -1,5 +1,7 @@
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Common.DeviceIDAndroid))]
+
 namespace Common
 {
     public class DeviceIDAndroid : IUniqueID

@@ -1,18 +1,21 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+
+[assembly: Xamarin.Forms.Dependency(typeof(Common.FilePath_Android))]
+
 namespace Common
 {
     public class FilePath_Android : IFilePath
     {
         /// <summary>
-        /// Always returns null.
+        /// Reads the file from the named folder under ApplicationData; returns null on failure.
         /// </summary>
         public byte[] GetBytes(string folderName, string fileName)
         {
             try
             {
-                byte[] data = null;
+                byte[] data = File.ReadAllBytes(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), folderName, fileName));
                 return data;
             }
             catch
@@ -65,7 +68,7 @@ namespace Common
         }
 
         /// <summary>
-        /// Has no body, so these methods finish at once and do nothing.
+        /// AddToLog, RunProcess and SaveFile have no body, so they finish at once and do nothing.
         /// </summary>
         public async Task AddToLog(string entry)
         {
@@ -79,7 +82,7 @@ namespace Common
 
         public async Task CreateLocalDirectory(string directoryName)
         {
-
+            Directory.CreateDirectory(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), directoryName));
         }
 
        

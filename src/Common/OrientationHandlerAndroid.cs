@@ -1,13 +1,14 @@
 using Android.App;
 using Android.Content.PM;
 using Android.Views;
-using Android.Widget;
 
 using Common;
 
 
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+
+[assembly: Xamarin.Forms.Dependency(typeof(Common.OrientationHandlerAndroid))]
 
 namespace Common
 {

@@ -5,6 +5,8 @@ using Android.OS;
 using Android.Provider;
 using Common;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Common.PlatformSpecific_Droid))]
+
 namespace Common
 {
     public class PlatformSpecific_Droid : PlatformSpecificInterface

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using Android.Print;
 using Android.Content;
 using Android.Util;
 using Android.Webkit;
 using Common.Model;
+
+[assembly: Xamarin.Forms.Dependency(typeof(Common.PrintDocumentAndroid))]
 
 namespace Common
 {

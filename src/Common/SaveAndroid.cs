@@ -2,13 +2,10 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Java.IO;
-using static Android.Provider.DocumentsContract;
-using static Android.Provider.MediaStore;
 using Xamarin.Essentials;
 using Uri = Android.Net.Uri;
 using Android.Content;
 using Android.Webkit;
-using Android.Graphics;
 using Android.Provider;
 using File = Java.IO.File;
 using FileOutputStream = Java.IO.FileOutputStream;
@@ -16,6 +13,8 @@ using Path = System.IO.Path;
 
 using AndroidX.Core.Content;
 using Application = Android.App.Application;
+
+[assembly: Xamarin.Forms.Dependency(typeof(Common.SaveAndroid))]
 
 namespace Common
 {

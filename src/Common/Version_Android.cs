@@ -1,6 +1,8 @@
 using Android.Content.PM;
 using Android.Content;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Common.Version_Android))]
+
 namespace Common
 {
     public class Version_Android : IAppVersion

@@ -1,0 +1,9 @@
+namespace Common
+{
+    public interface IOrientationHandler
+    {
+        void AllowEither();
+        void ForceLandscape();
+        void ForcePortrait();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common
+{
+    public interface PlatformSpecificInterface
+    {
+        bool CheckIfSimulator();
+    }
+}
