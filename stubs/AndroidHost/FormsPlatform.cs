@@ -53,7 +53,7 @@ namespace Xamarin.Forms.Platform.Android
         public static int TabLayoutResource { get; set; }
         public static int ToolbarResource { get; set; }
 
-        // What is on the screen: each Forms view of the main page with its native view.
+        // What is on the screen.
         public List<ViewInitializedEventArgs> Views { get; } = new List<ViewInitializedEventArgs>();
 
         protected void LoadApplication(Application application)
@@ -74,7 +74,7 @@ namespace Xamarin.Forms.Platform.Android
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();
     }
 
-    // What the Forms core asks of the platform; what the app does not reach is not supported.
+    // What the Forms core asks of the platform.
     class PlatformServices : DispatchProxy
     {
         protected override object Invoke(MethodInfo method, object[] args) => method.Name switch

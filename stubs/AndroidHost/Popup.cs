@@ -18,7 +18,7 @@ namespace Syncfusion.XForms.PopupLayout
         // Without the renderer's Init the device has no way to show a popup.
         public void Show()
         {
-            if (Android.PopupLayout.SfPopupLayoutRenderer.Initialized && !Phone.Popups.Contains(this))
+            if (Android.PopupLayout.SfPopupLayoutRenderer.Initialized)
                 Phone.Popups.Add(this);
         }
     }

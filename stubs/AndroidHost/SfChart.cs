@@ -61,7 +61,7 @@ namespace Com.Syncfusion.Charts
         public List<ChartSelectionBehavior> Behaviors { get; } = new();
         public List<ChartSeries> Series { get; } = new();
 
-        // The stand-in's way in for a touch on a data point; a touch on the selected one clears it.
+        // A touch on a data point; a touch on the selected one clears the selection.
         public void Tap(ChartSeries series, int index)
         {
             var selection = new ChartSelectionEvent { SelectedSeries = series, SelectedDataPointIndex = series.SelectedDataPointIndex == index ? -1 : index };
@@ -87,7 +87,7 @@ namespace Com.Syncfusion.Charts
         public float YValue { get; internal set; }
     }
 
-    // Pie is the only kind drawn: a PieSegment for each item, kept in step with the items.
+    // Pie is the only kind drawn: a PieSegment for each item.
     public class ChartSeries
     {
         object itemsSource;

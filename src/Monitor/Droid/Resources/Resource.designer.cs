@@ -8,10 +8,7 @@ namespace Monitor.Droid
     {
         public partial class Layout
         {
-            // aapt resource value: 0x7F0B0000
             public const int Tabbar = 2131427328;
-
-            // aapt resource value: 0x7F0B0001
             public const int Toolbar = 2131427329;
         }
     }
