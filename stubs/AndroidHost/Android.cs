@@ -21,7 +21,9 @@ namespace Android
         public static readonly List<Syncfusion.XForms.PopupLayout.SfPopupLayout> Popups = new();
         internal static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
 
-        internal static XElement AppManifest => XElement.Load(Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml"));
+        static XElement manifest;
+
+        internal static XElement AppManifest => manifest ??= XElement.Load(Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml"));
 
         internal static Java.IO.File Folder(string path) => new Java.IO.File(Directory.CreateDirectory(Path.Combine(Root, path)).FullName);
 

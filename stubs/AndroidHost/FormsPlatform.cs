@@ -25,11 +25,16 @@ namespace Xamarin.Forms
     {
         public static global::Android.Content.Context Context { get; private set; }
 
+        public static bool IsInitialized { get; private set; }
+
         public static event EventHandler<ViewInitializedEventArgs> ViewInitialized;
 
         public static void Init(global::Android.Content.Context activity, global::Android.OS.Bundle bundle)
         {
             Context = activity;
+            if (IsInitialized)
+                return;
+            IsInitialized = true;
             Device.PlatformServices = DispatchProxy.Create<IPlatformServices, Platform.Android.PlatformServices>();
             DependencyService.Register<Platform.Android.SystemResourcesProvider>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
