@@ -45,7 +45,7 @@ namespace Common
 
             try
             {
-                FileOutputStream outs = new FileOutputStream(file);
+                using FileOutputStream outs = new FileOutputStream(file);
                 // Position is reset but ToArray copies the whole buffer regardless.
                 stream.Position = 0;
                 outs.Write(stream.ToArray());
@@ -55,9 +55,9 @@ namespace Common
             }
             catch (Exception e)
             {
-                // A write error is only logged, and the viewer can still open a partial or old
-                // file.
+                // A write error is logged and passed on to the caller; the viewer is not opened.
                 System.Console.WriteLine(e);
+                throw;
             }
 
             // HTML content is saved but never opened.

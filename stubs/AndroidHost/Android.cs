@@ -15,7 +15,7 @@ namespace Android
     {
         public static string Root = Path.Combine(Path.GetTempPath(), "android-phone");
         public static readonly string AndroidId = Convert.ToHexStringLower(RandomNumberGenerator.GetBytes(8));
-        public static readonly HashSet<string> Granted = new(), Denied = new();
+        public static readonly HashSet<string> Granted = new();
         public static readonly List<(App.Activity Activity, string[] Permissions, int RequestCode)> Requests = new();
         public static readonly List<Content.Intent> StartedIntents = new();
         public static readonly List<Syncfusion.XForms.PopupLayout.SfPopupLayout> Popups = new();
@@ -42,8 +42,10 @@ namespace Android
             Requests.RemoveAt(0);
             foreach (var permission in permissions)
             {
-                (grant ? Granted : Denied).Add(permission);
-                (grant ? Denied : Granted).Remove(permission);
+                if (grant)
+                    Granted.Add(permission);
+                else
+                    Granted.Remove(permission);
             }
             activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => grant ? Permission.Granted : Permission.Denied).ToArray());
         }

@@ -31,7 +31,5 @@ namespace AndroidX.Core.App
     public static class ActivityCompat
     {
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => Phone.Requests.Add((activity, permissions, requestCode));
-
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => Phone.Denied.Contains(permission);
     }
 }

@@ -1,6 +1,5 @@
 using Android;
 using Android.Content.PM;
-using AndroidX.Core.App;
 using Common;
 using Monitor.Model.Charts;
 using Xamarin.Forms;
@@ -27,7 +26,6 @@ namespace Monitor.Droid.Tests
         public void StartIsPortraitAsksForStorageUnlessGrantedAndShowsThePieChart()
         {
             Phone.Granted.Clear();
-            Phone.Denied.Clear();
             var activity = Start();
             Assert.Equal(ScreenOrientation.Portrait, activity.RequestedOrientation);
             Assert.Equal(new[] { Storage }, Assert.Single(Phone.Requests).Permissions);
@@ -41,18 +39,13 @@ namespace Monitor.Droid.Tests
         }
 
         [Fact]
-        public void DenialMakesTheRationaleDueAndAGrantReachesTheActivity()
+        public void ADeniedPermissionIsAskedForAgainAndAGrantReachesTheActivity()
         {
             Phone.Granted.Clear();
-            Phone.Denied.Clear();
-            var activity = Start();
-            Phone.Answer(false);
-            Assert.True(ActivityCompat.ShouldShowRequestPermissionRationale(activity, Storage));
             Start();
-            Assert.Empty(Phone.Requests);
-
-            Phone.Denied.Clear();
-            activity = Start();
+            Phone.Answer(false);
+            var activity = Start();
+            Assert.Equal(new[] { Storage }, Assert.Single(Phone.Requests).Permissions);
             Phone.Answer(true);
             Assert.Equal(new[] { Permission.Granted }, activity.GrantResults);
         }

@@ -67,11 +67,8 @@ namespace Monitor.Droid
 
         void RequestPermission()
         {
-            // Asks only when no rationale is due; otherwise no request is made here.
-            if (!ActivityCompat.ShouldShowRequestPermissionRationale(this, Android.Manifest.Permission.WriteExternalStorage))
-            {
-                ActivityCompat.RequestPermissions(this, new String[] { Android.Manifest.Permission.WriteExternalStorage }, PERMISSION_REQUEST_CODE);
-            }
+            // Asks again after a denial too, so storage can still be granted on a later start.
+            ActivityCompat.RequestPermissions(this, new String[] { Android.Manifest.Permission.WriteExternalStorage }, PERMISSION_REQUEST_CODE);
         }
         /// <summary>
         /// Result is passed on unchanged; a denial is not handled here.
