@@ -8,7 +8,6 @@ public class BaseDependencyImplementation : Java.Lang.Object
 	{
         // Casts the Forms context to an Activity, so callers must run while the Forms activity is
         // the current context.
-        var context = (Activity)Xamarin.Forms.Forms.Context;
-        return context;
+        return (Activity)Xamarin.Forms.Forms.Context;
     }
 }

@@ -8,8 +8,7 @@ namespace Common
     {
         public string Get()
         {
-            var sIdentifier = string.Empty;
-            sIdentifier = Android.OS.Build.Serial;
+            var sIdentifier = Android.OS.Build.Serial;
 
             // Serial can be empty, "unknown" or "0", so the Android ID is used instead.
             if (string.IsNullOrWhiteSpace(sIdentifier) || sIdentifier == "unknown" || sIdentifier == "0")

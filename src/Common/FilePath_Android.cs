@@ -15,8 +15,7 @@ namespace Common
         {
             try
             {
-                byte[] data = File.ReadAllBytes(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), folderName, fileName));
-                return data;
+                return File.ReadAllBytes(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), folderName, fileName));
             }
             catch
             {
@@ -34,9 +33,7 @@ namespace Common
             {
                 var filePath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),"Images");
                 filePath= Path.Combine(filePath, fileName);
-                // Open the file stream for read access.
-                var buffer = await File.ReadAllBytesAsync(filePath);
-                return buffer;
+                return await File.ReadAllBytesAsync(filePath);
             }
             catch
             {

@@ -22,7 +22,6 @@ namespace Common
     {
         public async Task SaveAndView(string fileName, String contentType, MemoryStream stream)
         {
-            string exception = string.Empty;
             string root = null;
             // Emulated external storage is used when present; otherwise the file goes to internal
             // FilesDir.
