@@ -74,11 +74,11 @@ namespace Common
                 if(Xamarin.Essentials.AppInfo.Name =="Stock")
                 { fileProvider = "uk.co.evvatra.fileproviderStock"; }
 
-                Android.Net.Uri photoURI = FileProvider.GetUriForFile(
+                Android.Net.Uri fileUri = FileProvider.GetUriForFile(
                 Application.Context,
                 fileProvider,
                  file);
-                intent.SetDataAndType(photoURI, type);
+                intent.SetDataAndType(fileUri, type);
                 // Lets the viewer app read the content URI.
                 intent.AddFlags(ActivityFlags.GrantReadUriPermission);
                 // NewTask is required when starting an activity from the application context.
