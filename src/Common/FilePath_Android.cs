@@ -58,7 +58,7 @@ namespace Common
 
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
                 return false;
             }
